@@ -12,7 +12,7 @@ namespace Vector.ODXStudio.ProjectModel
         /// </summary>
         private struct SHFILEINFO
         {
-            public int hIcon;
+            public IntPtr hIcon;
             public int iIcon;
             public int dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
@@ -79,7 +79,7 @@ namespace Vector.ODXStudio.ProjectModel
 
             if (retVal != 0)
             {
-                hIconPointer = new IntPtr(fileinfo.hIcon);
+                hIconPointer = fileinfo.hIcon;
 
                 if (!hIconPointer.Equals(IntPtr.Zero))
                 {
