@@ -52,7 +52,7 @@ namespace Vector.ODXStudio.ProjectModel
                 foreach (ODXStudioProjectItemGroupItem item in projectItem.Item)
                 {
                     // Item locations are taken relative to the physical project folder.
-                    string itemFileName = Path.Combine(physicalProjectPath, item.Location).ToLowerInvariant();
+                    string itemFileName = Path.GetFullPath(Path.Combine(physicalProjectPath, item.Location)).ToLowerInvariant();
 
                     if (file2 == itemFileName)
                     {

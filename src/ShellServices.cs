@@ -15,7 +15,7 @@ namespace Vector.ODXStudio.ProjectModel
             public IntPtr hIcon;
             public int iIcon;
             public int dwAttributes;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
             public string szDisplayName;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
             public string szTypeName;
@@ -30,8 +30,8 @@ namespace Vector.ODXStudio.ProjectModel
         private const int SHGFI_TYPENAME = 0x000000400;
         private const int SHGFI_USEFILEATTRIBUTES = 0x000000010;
 
-        [DllImport("gdi32")]
-        private static extern void DeleteObject(IntPtr lObject);
+        [DllImport("user32")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         [DllImport("shell32.dll")]
         private static extern Int32 SHGetFileInfo(string pszPath, Int32 dwAttributes, ref SHFILEINFO psfi, Int32 cbSizeFileInfo, Int32 uFlags);
@@ -83,11 +83,11 @@ namespace Vector.ODXStudio.ProjectModel
 
                 if (!hIconPointer.Equals(IntPtr.Zero))
                 {
-                    icon = Icon.FromHandle(hIconPointer);
+                    icon = (Icon)Icon.FromHandle(hIconPointer).Clone();
                 }
 
-                // Cleanup
-                DeleteObject(hIconPointer);
+                // The copy owns its own handle, so the shell's handle is released here.
+                DestroyIcon(hIconPointer);
             }
 
             return icon;

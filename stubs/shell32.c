@@ -1,4 +1,4 @@
-/* Stand-in for the Windows shell (shell32.dll) and gdi32's DeleteObject off Windows: a type name
+/* Stand-in for the Windows shell (shell32.dll) and user32's DestroyIcon off Windows: a type name
    from the file's extension and a blank icon, made as a libgdiplus image as Mono's icons are. */
 #include <ctype.h>
 #include <stdint.h>
@@ -15,7 +15,7 @@ typedef struct {
     void *hIcon;
     int iIcon;
     int dwAttributes;
-    char szDisplayName[256];
+    char szDisplayName[260];
     char szTypeName[80];
 } SHFILEINFO;
 
@@ -28,6 +28,7 @@ typedef struct {
 
 int GdiplusStartup(uintptr_t *token, const GdiplusStartupInput *input, void *output);
 int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
+int GdipDisposeImage(void *image);
 
 static void *blank_icon(int size)
 {
@@ -63,7 +64,7 @@ int SHGetFileInfo(const char *path, int attributes, SHFILEINFO *info, int size, 
     return 1;
 }
 
-int DeleteObject(void *handle)
+int DestroyIcon(void *handle)
 {
-    return 0;
+    return GdipDisposeImage(handle) == 0;
 }

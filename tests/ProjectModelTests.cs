@@ -26,7 +26,7 @@ namespace Vector.ODXStudio.ProjectModel.Tests
             {
                 ProjectItems = new[]
                 {
-                    new ODXStudioProjectItemGroup { Name = "Docs", Category = "DOC", CurrentRevision = "2.0", Item = new[] { new ODXStudioProjectItemGroupItem { Location = "notes.txt", Revision = "1.0" } } },
+                    new ODXStudioProjectItemGroup { Name = "Docs", Category = "DOC", CurrentRevision = "2.0", Item = new[] { new ODXStudioProjectItemGroupItem { Location = "Data/../notes.txt", Revision = "1.0" } } },
                     new ODXStudioProjectItemGroup
                     {
                         Name = "Engine", Category = "ECU", CurrentRevision = "2.0",
@@ -59,6 +59,7 @@ namespace Vector.ODXStudio.ProjectModel.Tests
         {
             Assert.Equal("ODX-D File", ShellServices.GetFileType("Data/engine.odx-d"));
             Assert.Equal(string.Empty, ShellServices.GetFileType(string.Empty));
+            Assert.Equal(new string('A', 74) + " File", ShellServices.GetFileType("x." + new string('a', 74)));
         }
 
         [Fact]
