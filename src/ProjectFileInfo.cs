@@ -45,7 +45,7 @@ namespace Vector.ODXStudio.ProjectModel
             this.OdxFileInfo = new OdxFileInfo(this.File);
 
             // Both sides are lower-cased so the match ignores case, as Windows paths do.
-            string file2 = Path.GetFullPath(file).ToLowerInvariant();
+            string fileName = Path.GetFullPath(file).ToLowerInvariant();
 
             foreach (ODXStudioProjectItemGroup projectItem in odxStudioProject.ProjectItems)
             {
@@ -54,7 +54,7 @@ namespace Vector.ODXStudio.ProjectModel
                     // Item locations are taken relative to the physical project folder.
                     string itemFileName = Path.GetFullPath(Path.Combine(physicalProjectPath, item.Location)).ToLowerInvariant();
 
-                    if (file2 == itemFileName)
+                    if (fileName == itemFileName)
                     {
                         this.IsProjectFile = true;
 
