@@ -46,9 +46,9 @@ namespace Vector.ODXStudio.ProjectModel
 
             // SHGFI_USEFILEATTRIBUTES makes the shell work from the extension alone, so the file
             // need not exist.
-            IntPtr retVal = (IntPtr)SHGetFileInfo(path, 0, ref info, Marshal.SizeOf(info), SHGFI_TYPENAME | SHGFI_USEFILEATTRIBUTES);
+            Int32 retVal = SHGetFileInfo(path, 0, ref info, Marshal.SizeOf(info), SHGFI_TYPENAME | SHGFI_USEFILEATTRIBUTES);
 
-            if (retVal.ToInt32() != 0)
+            if (retVal != 0)
             {
                 // Trim removes the padding that fills the fixed 80-character buffer.
                 return info.szTypeName.Trim();
